@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class TitleTxt : MonoBehaviour
+public class TitleText : MonoBehaviour
 {
     //Calls for Varibles from Main Conductor Script
     public Invade Invade;
