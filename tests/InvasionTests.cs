@@ -18,7 +18,7 @@ public class InvasionTests
         Assert.Equal(1000, UnityEngine.Object.FindObjectOfType<Grid>().transform.position.x);
         Assert.Equal("InvaderControls", UnityEngine.Object.FindObjectOfType<Control>().GetComponent<Image>().sprite.name);
         Assert.Equal(40, GameObject.FindGameObjectsWithTag("Alien").Length);
-        Assert.Equal((4, 1), Session.At(Session.Find("Player")));
+        Assert.Equal((4, 1), Session.At(GameObject.FindWithTag("Player")));
         Assert.Contains(" Score: 0", s.Screen);
         float start = Countdown();
         Assert.True(start >= 29);
@@ -33,7 +33,7 @@ public class InvasionTests
     {
         var s = new Session();
         s.ClearRow();
-        GameObject player = Session.Find("Player");
+        GameObject player = GameObject.FindWithTag("Player");
         GameObject alien = GameObject.FindGameObjectsWithTag("Alien").OrderBy(a => a.transform.position.x).Last();
         int row = Session.At(alien).y;
         s.Keys("LeftArrow");
@@ -47,8 +47,8 @@ public class InvasionTests
         s.Keys("wait 2");
         Assert.Equal(row - 1, Session.At(alien).y); // stepped down at the right edge and turned
         Assert.True(alien.GetComponent<Rigidbody2D>().velocity.x < 0);
-        s.Until(() => Session.Find("EnemyLaser") != null);
-        Assert.NotNull(Session.Find("EnemyLaser"));
+        s.Until(() => GameObject.FindWithTag("EnemyLaser") != null);
+        Assert.NotNull(GameObject.FindWithTag("EnemyLaser"));
         s.Until(() => s.Invade.died);
         Assert.Equal("Explosion", player.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Contains("Bad Luck", s.Screen);
@@ -75,8 +75,8 @@ public class InvasionTests
         bool fired = false;
         for (int i = 0; i < 2000 && s.Invade.invade; i++)
         {
-            GameObject ship = Session.Find("Ship");
-            fired |= Session.Find("ShipLaser") != null;
+            GameObject ship = GameObject.FindWithTag("Ship");
+            fired |= GameObject.FindWithTag("ShipLaser") != null;
             bool aimed = ship != null && Math.Abs(ship.transform.position.x + ship.GetComponent<Rigidbody2D>().velocity.x * 0.6f - 17) < 0.3f;
             s.Keys(aimed ? "Space" : "wait 0.02");
         }

@@ -26,9 +26,9 @@ public class ScoreTests
         Assert.Contains("Audio: On\nDouble Time", s.Screen);
         Assert.All(GameObject.FindGameObjectsWithTag("Alien"), a => Assert.Equal(2, Math.Abs(a.GetComponent<Rigidbody2D>().velocity.x)));
         s.ToTheEdge();
-        s.Until(() => Session.Find("Ship") != null);
+        s.Until(() => GameObject.FindWithTag("Ship") != null);
         s.Keys("wait 0.1");
-        Assert.Equal(8, Math.Abs(Session.Find("Ship").GetComponent<Rigidbody2D>().velocity.x));
+        Assert.Equal(8, Math.Abs(GameObject.FindWithTag("Ship").GetComponent<Rigidbody2D>().velocity.x));
         s.Until(() => !s.Invade.invade);
         s.Keys("wait 0.1");
         Assert.Equal("ThemeB", AudioMixerSnapshot.current.name);

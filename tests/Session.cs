@@ -65,7 +65,6 @@ public class Session
     }
 
     public static GameObject Piece => GameObject.FindGameObjectsWithTag("Block").Last();
-    public static GameObject Find(string tag) => GameObject.FindWithTag(tag);
     public static (int x, int y) At(GameObject g) => (Mathf.RoundToInt(g.transform.position.x), Mathf.RoundToInt(g.transform.position.y));
     public static (int x, int y)[] Squares(GameObject piece) => piece.transform.Cast<Transform>().Select(s => At(s.gameObject)).ToArray();
 }
