@@ -78,7 +78,7 @@ public class GameManage : MonoBehaviour
         }
         if(!Invade.invade)
         {
-            Time.timeScale = 1;
+            if(!Invade.isPaused && !Invade.gameOver) {Time.timeScale = 1;}
             Invade.time+=Time.deltaTime;
             GetComponent<Text>().color = Color.white;
             scoreUI.text = "High Score: " + Invade.highScore.ToString() + "\nScore: " + Invade.overallScore.ToString() + "\nTime: " + Invade.timer;
