@@ -13,7 +13,7 @@ public class Grid : MonoBehaviour
         {
             for(int j = 0; j < height; j++)
             {
-                GameObject background = Instantiate(backgroundPrefab,new Vector3(i,j,0), Quaternion.identity) as GameObject;
+                GameObject background = Instantiate(backgroundPrefab,new Vector3(i,j,0), Quaternion.identity);
                 background.transform.parent = transform;
             }
         }
