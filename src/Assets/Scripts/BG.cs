@@ -11,15 +11,15 @@ public class BG : MonoBehaviour
 
         Vector2 screen = new Vector2(Camera.main.aspect * height, height);
 
-        Vector2 spriteWidth = Background.sprite.bounds.size;
+        Vector2 spriteSize = Background.sprite.bounds.size;
 
         Vector2 scale = transform.localScale;        
 
         if(screen.x >= screen.y){
-            scale *= screen.x / spriteWidth.x;
+            scale *= screen.x / spriteSize.x;
         }
         else{
-            scale *= screen.y / spriteWidth.y;
+            scale *= screen.y / spriteSize.y;
         }
 
         transform.position = new Vector2(4.28f, 6.8f);
