@@ -22,21 +22,21 @@ public class BlockScript : MonoBehaviour
         {
             if(!Invade.invade)
             {
-                foreach(Transform children in transform)
+                foreach(Transform child in transform)
                 {
-                    int roundX = Mathf.RoundToInt(children.transform.position.x);
-                    int roundY = Mathf.RoundToInt(children.transform.position.y);
-                    grid[roundX, roundY] = children;
+                    int roundX = Mathf.RoundToInt(child.transform.position.x);
+                    int roundY = Mathf.RoundToInt(child.transform.position.y);
+                    grid[roundX, roundY] = child;
                     CheckEndGame();
                 }   
             }
         }
         bool ValidMove()
         {
-            foreach(Transform children in transform)
+            foreach(Transform child in transform)
             {
-                int roundX = Mathf.RoundToInt(children.transform.position.x);
-                int roundY = Mathf.RoundToInt(children.transform.position.y);
+                int roundX = Mathf.RoundToInt(child.transform.position.x);
+                int roundY = Mathf.RoundToInt(child.transform.position.y);
                 if(roundX < 0 || roundX >= width || roundY < 0 || roundY >= height)
                 {
                     if(!Invade.invade){audio[0].Play();}
